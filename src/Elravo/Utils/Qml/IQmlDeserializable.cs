@@ -1,0 +1,7 @@
+namespace Elravo.Utils.Qml
+{
+	public interface IQmlDeserializable
+	{
+		void AddToQml(QmlElementNode aNode);
+	}
+}

@@ -1,0 +1,7 @@
+namespace Elravo.Utils.Qml
+{
+	public interface IQmlSerializable
+	{
+		void ReadFromQml(QmlElementNode aNode);
+	}
+}

@@ -1,0 +1,8 @@
+namespace Elravo.Utils.Qml
+{
+	public enum IndentionMode
+	{
+		None,
+		Simple
+	}
+}

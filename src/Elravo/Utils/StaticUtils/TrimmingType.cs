@@ -1,0 +1,7 @@
+namespace Elravo.Utils.StaticUtils
+{
+	public enum TrimmingType
+	{
+		None
+	}
+}
