@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 
 using Elravo.Utils;
@@ -63,15 +62,15 @@ namespace DemoProjectInstallHelper
                 if (String.Compare(aProjectGuid, node.Attributes[@"Id"], true) == 0)
                 {
                     onlyUpdate = true;
-                    ((Dictionary<string, string>)node.Attributes)[@"Path"] = aWorkingCopyPath;
+                    node.Attributes[@"Path"] = aWorkingCopyPath;
                     break;
                 }
             }
             if (!onlyUpdate)
             {
                 QmlElementNode projectNode = new QmlElementNode(@"Project");
-                ((Dictionary<string, string>)projectNode.Attributes)[@"Id"] = aProjectGuid;
-                ((Dictionary<string, string>)projectNode.Attributes)[@"Path"] = aWorkingCopyPath;
+                projectNode.Attributes[@"Id"] = aProjectGuid;
+                projectNode.Attributes[@"Path"] = aWorkingCopyPath;
                 rootNode.Nodes.Add(projectNode);
             }
 
