@@ -235,7 +235,7 @@ namespace Elravo.Utils.Data
 		#endregion
 
 		//=========================================================================
-		#region IQmlSerializable Members
+		#region IQmlDeserializable Members
 		//=========================================================================
 
 			public void ReadFromQml(QmlElementNode aNode)
@@ -267,7 +267,7 @@ namespace Elravo.Utils.Data
 
 
 		//=========================================================================
-		#region IQmlDeserializable Members
+		#region IQmlSerializable Members
 		//=========================================================================
 
 			public void AddToQml(QmlElementNode aNode)

@@ -2,6 +2,6 @@ namespace Elravo.Utils.Qml
 {
 	public interface IQmlDeserializable
 	{
-		void AddToQml(QmlElementNode aNode);
+		void ReadFromQml(QmlElementNode aNode);
 	}
 }

@@ -2,6 +2,6 @@ namespace Elravo.Utils.Qml
 {
 	public interface IQmlSerializable
 	{
-		void ReadFromQml(QmlElementNode aNode);
+		void AddToQml(QmlElementNode aNode);
 	}
 }
