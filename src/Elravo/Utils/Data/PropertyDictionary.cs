@@ -243,7 +243,6 @@ namespace Elravo.Utils.Data
 				// A null node leaves the dictionary empty.
 				Clear();
 
-				// render data
 				if (aNode != null)
 				{
 					QmlNodeList dataNodes = aNode.SelectNodes("Property");
@@ -260,7 +259,6 @@ namespace Elravo.Utils.Data
 
 					}
 				}
-				// render data end
 			}
 
 		#endregion
